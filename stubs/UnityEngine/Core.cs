@@ -81,6 +81,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         /// <summary>This object's components, then those of its active children, depth first.</summary>
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }

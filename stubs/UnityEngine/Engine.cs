@@ -23,6 +23,8 @@ namespace UnityEngine
         public static string activeScene { get; private set; }
         public static event Action<string> sceneLoaded;
 
+        public static GameObject[] Objects() { return objects.ToArray(); }
+
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
         internal static void RequestScene(string name)
