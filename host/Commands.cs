@@ -71,6 +71,7 @@ public static class Commands
                 break;
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1]));
+                Engine.Frame();
                 break;
             case "tilt":
                 Engine.Tilt(new Vector3(F(a[1]), F(a[2]), F(a[3])));

@@ -31,7 +31,7 @@ static class MainScene
         Go("MainCamera", null, typeof(Camera), typeof(MenuCamera)).tag = "MainCamera";
         Decorations();
 
-        GameObject canvas = Ui("Menu", null, 640, 360, typeof(Menu), typeof(MenuSounds), typeof(GameMenu), typeof(MainMenu));
+        GameObject canvas = Ui("Menu", null, 640, 360, typeof(MenuSounds), typeof(GameMenu), typeof(MainMenu));
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
         Transform root = canvas.transform;
         MenuSounds sounds = canvas.GetComponent<MenuSounds>();
@@ -44,8 +44,9 @@ static class MainScene
         mainMenu.gameMenu = gameMenu;
 
         // Main menu panel.
-        GameObject menuPanel = gameMenu.mainMenu = Ui("MainMenuPanel", root, 0, 0);
-        Btn("Logo", menuPanel.transform, () => canvas.GetComponent<Menu>().LoadSceneByName("Main"));
+        // Menu quits on Escape, so it sits on the main menu panel, where Escape has nothing to go back to.
+        GameObject menuPanel = gameMenu.mainMenu = Ui("MainMenuPanel", root, 0, 0, typeof(Menu));
+        Btn("Logo", menuPanel.transform, () => menuPanel.GetComponent<Menu>().LoadSceneByName("Main"));
         foreach (Button b in new[] {
             Btn("Play", menuPanel.transform, gameMenu.HideMainMenu, "Play"),
             Btn("Settings", menuPanel.transform, mainMenu.ShowSettings, "Settings"),
@@ -63,8 +64,7 @@ static class MainScene
         top.GetComponent<SlideTo>().targetPos = new Vector3(0, 500, 0);
         top.GetComponent<SlideTo>().speed = 6;
         GameObject total = Ui("StarTotal", top.transform, 0, 0, typeof(Text), typeof(StarsCounter));
-        StarsCounter counter = total.GetComponent<StarsCounter>();
-        counter.star = Ui("StarIcon", total.transform, 60, 0, typeof(Image), typeof(Star));
+        total.GetComponent<StarsCounter>().star = Ui("StarIcon", total.transform, 60, 0, typeof(Image), typeof(Star));
         StarPop(total);
         Btn("Back", top.transform, gameMenu.ShowMainMenu, "Back");
 
@@ -147,6 +147,10 @@ static class MainScene
 
         // Star shop, settings and rate windows.
         GameObject shop = gameMenu.starShopWindow = Off(Ui("StarShopWindow", root, 0, 0));
+        GameObject shopTotal = Ui("ShopStars", shop.transform, 0, 200, typeof(Text), typeof(StarsCounter));
+        StarsCounter counter = shopTotal.GetComponent<StarsCounter>();
+        counter.star = Ui("ShopStarIcon", shopTotal.transform, 60, 0, typeof(Image), typeof(Star));
+        StarPop(shopTotal);
         Btn("TakeStar", shop.transform, () => { counter.AddStar(); counter.ShowNumber(); counter.animateStar(); sounds.PlayStarColl(); });
         Btn("ShowAd", shop.transform, gameMenu.ShowInter);
         Btn("CloseShop", shop.transform, gameMenu.CloseStarShop);

@@ -41,7 +41,8 @@ namespace UnityEngine
             finally { makingAsset = false; }
         }
 
-        public static void PressKey(KeyCode key) { Input.pressed.Add(key); }
+        /// <summary>The key is down in the next frame and released in the one after.</summary>
+        public static void PressKey(KeyCode key) { Input.held.Add(key); }
         public static void Tilt(Vector3 acceleration) { Input.acceleration = acceleration; }
 
         public static void Report(Exception e)
@@ -71,7 +72,8 @@ namespace UnityEngine
             Each(c => c.FrameStep(), false);
             Each(c => { MonoBehaviour m = c as MonoBehaviour; if (m != null) m.RunCoroutines(); }, false);
             Each(c => c.Send("LateUpdate", null), false);
-            Input.pressed.Clear();
+            Input.released = Input.held;
+            Input.held = new HashSet<KeyCode>();
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
             destroyQueue.Clear();
         }
@@ -112,7 +114,8 @@ namespace UnityEngine
             quitRequested = false;
             Time.timeScale = 1;
             Time.time = Time.timeSinceLevelLoad = Time.unscaledTime = fixedTime = 0;
-            Input.pressed.Clear();
+            Input.held.Clear();
+            Input.released.Clear();
             Input.acceleration = Vector3.zero;
         }
 

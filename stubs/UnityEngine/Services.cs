@@ -23,10 +23,11 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+        /// <summary>Keys down this frame, and keys released this frame (those down the frame before).</summary>
+        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         public static Vector3 acceleration { get; internal set; }
-        public static bool GetKey(KeyCode key) { return pressed.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return pressed.Contains(key); }
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
     }
 
     public static class Screen
