@@ -7,17 +7,18 @@ using static Build;
 /// <summary>The "Main" scene: the game controller, the menus, the level and ball carousels and the windows.</summary>
 static class MainScene
 {
-    static GameObject ballPrefab;
+    static readonly GameObject[] ballPrefabs = new GameObject[5];
 
-    /// <summary>The ball asset, outside any scene, as the level scenes instantiate it.</summary>
-    static GameObject BallPrefab()
+    /// <summary>A ball asset, outside any scene, as the level scenes instantiate it; later balls roll faster.</summary>
+    static GameObject BallPrefab(int id)
     {
-        if (ballPrefab != null) return ballPrefab;
-        ballPrefab = Engine.MakeAsset("Ball", typeof(SphereCollider), typeof(Rigidbody), typeof(Gravity), typeof(Ball));
-        ballPrefab.tag = "Player";
-        ballPrefab.GetComponent<Rigidbody>().drag = 1f;
-        ballPrefab.GetComponent<Gravity>().gravityUpdateTime = 0.1f;
-        return ballPrefab;
+        if (ballPrefabs[id] != null) return ballPrefabs[id];
+        GameObject ball = ballPrefabs[id] = Engine.MakeAsset("Ball", typeof(SphereCollider), typeof(Rigidbody), typeof(Gravity), typeof(Ball));
+        ball.tag = "Player";
+        ball.GetComponent<Rigidbody>().drag = 1f;
+        ball.GetComponent<Gravity>().gravityUpdateTime = 0.1f;
+        ball.GetComponent<Ball>().speed = 10 + 2 * id;
+        return ball;
     }
 
     public static void Build()
@@ -25,7 +26,8 @@ static class MainScene
         string[] ballNames = { "Classic", "Marble", "Lava", "Ice", "Gold" };
         int[] ballStars = { 0, 5, 15, 30, 50 };
         GameController gc = Go("GameController", null, typeof(GameController)).GetComponent<GameController>();
-        gc.balls = ballNames.Select((n, i) => new BallsData { id = i, name = n, starsToUnlock = ballStars[i], prefab = BallPrefab() }).ToArray();
+        gc.balls = ballNames.Select((n, i) => new BallsData { id = i, name = n, starsToUnlock = ballStars[i], prefab = BallPrefab(i) }).ToArray();
+        gc.gamedata = new GameData(new LevelSaveData[200], 0, 0);
         gc.levels = Enumerable.Range(0, 30).Select(i => new Level { id = i, name = "Planet " + (i + 1), starsToUnlock = i * 2, goalTime = 20 + 2 * i, keyModeGoalTime = 40 + 4 * i }).ToArray();
 
         Go("MainCamera", null, typeof(Camera), typeof(MenuCamera)).tag = "MainCamera";
