@@ -138,9 +138,9 @@ public static class Commands
             {
                 PropertyInfo p = m as PropertyInfo;
                 bool own = p != null && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(Behaviour) && p.GetIndexParameters().Length == 0;
-                if (!(m is FieldInfo) && !own || m.DeclaringType == typeof(UnityEngine.Object)) continue;
+                if (!(m is FieldInfo) && !own || m.Name == "name") continue;
                 object v = p != null ? p.GetValue(c) : ((FieldInfo)m).GetValue(c);
-                Console.WriteLine("    " + m.Name + " = " + (v is Array ? "[" + ((Array)v).Length + "]" : v is Component ? ((Component)v).gameObject.name : v is UnityEngine.Object ? ((UnityEngine.Object)v).name : v));
+                Console.WriteLine("    " + m.Name + " = " + (v is Array ? "[" + ((Array)v).Length + "]" : v is UnityEngine.Object ? ((UnityEngine.Object)v).name : v));
             }
         }
     }

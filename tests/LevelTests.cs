@@ -25,6 +25,11 @@ public class LevelTests : GameTest
         Assert.Equal(new Vector2(1, 0), Joystic.jPos);
         Assert.True(Sideways(Player.GetComponent<Rigidbody>().velocity) > 1);
         Assert.NotEqual(camera, Find("MainCamera").transform.position);
+        Gravity gravity = Player.GetComponent<Gravity>();
+        Assert.True((Find("TopGizmo").transform.up + gravity.direction.normalized).magnitude < 1e-3f);
+        Do("touch \"Ball(Clone)\" PathNorth");
+        Assert.Equal("PathNorth", gravity.attractedTo.name);
+        Assert.Equal("PathNorth", gravity.mainAttracton.name);
     }
 
     [Fact]
@@ -56,6 +61,7 @@ public class LevelTests : GameTest
         PlayTimed();
         Finish();
         float time = Saved(0).bestTime;
+        Assert.True(Find("StarFill0").GetComponent<AudioSource>().isPlaying);
         Do("wait 1.5");
         Assert.True(time > 0);
         Assert.Equal(3, Saved(0).levelStars);
@@ -65,7 +71,7 @@ public class LevelTests : GameTest
         Assert.False(Shown("NeedStars"));
         Assert.Equal(StringConverter.TimeToMinutesAndSeconds(time), TextOf("Time"));
         Assert.True(Player.GetComponent<Ball>().blocked);
-        Assert.Equal("Finish Line", Player.GetComponent<Gravity>().attractedTo.gameObject.name);
+        Assert.Equal("Finish Line", Player.GetComponent<Gravity>().attractedTo.name);
         Assert.True(Find("LevelMusic").GetComponent<AudioSource>().volume < 0.2f);
     }
 
@@ -213,9 +219,11 @@ public class LevelTests : GameTest
         Assert.Equal("1", Engine.activeScene);
         Assert.Equal(1, SelectionMenu.SelectedLevel);
         Assert.NotNull(Find("MainCamera").GetComponent<CameraFTwo>());
+        Assert.NotEqual(new Vector3(0, 0, -100), Find("MainCamera").transform.position);
         InterstitialAd ad = Lc.interstitial;
+        BannerView banner = Field<BannerView>(Lc, "bv");
         Do("click PauseButton", "click PauseMenu", "wait 0.5");
-        Assert.True(ad.Destroyed);
+        Assert.True(ad.Destroyed && banner.Destroyed);
         Assert.Equal("Main", Engine.activeScene);
         Assert.True(Shown("LevelSelect"));
         Assert.False(Shown("MainMenuPanel"));

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -132,6 +132,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         internal virtual bool isEnabled { get { return true; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
