@@ -61,6 +61,8 @@ public class LevelListTests : GameTest
         Do("pointer Balls click 1000 100", "wait 1");
         Assert.Equal(1, BallSelectionMenu.SelectedBall);
         Assert.Equal(1, PlayerPrefs.GetInt("Ball", 0));
+        Assert.True(Shown("BallLock2") && !Shown("BallLock1"));
+        Assert.Equal("15", TextOf("BallNeedsText2"));
         Do("click PlayLevel", "click PlayTimed");
         Assert.Equal(12f, Player.GetComponent<Ball>().speed);
     }

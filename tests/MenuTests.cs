@@ -91,8 +91,10 @@ public class MenuTests : GameTest
     {
         Assert.True(Shown("Nebula"));
         Vector2 before = Find("Water").GetComponent<Renderer>().material.GetTextureOffset("_MainTex");
+        Quaternion moon = Find("Moon").transform.rotation;
         Do("wait 0.5");
         Assert.NotEqual(before, Find("Water").GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
+        Assert.NotEqual(moon.y, Find("Moon").transform.rotation.y);
         Do("click Settings", "click GraphicsLow");
         PlayTimed();
         Assert.False(Shown("Nebula"));
