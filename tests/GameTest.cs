@@ -40,6 +40,7 @@ public abstract class GameTest : IDisposable
     {
         Assert.Empty(Engine.exceptions);
         Engine.Reset();
+        Directory.Delete(data, true);
     }
 
     protected static void Do(params string[] lines)

@@ -44,8 +44,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -136,7 +134,6 @@ namespace UnityEngine
         internal virtual bool isEnabled { get { return true; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
         /// <summary>Awake once, then OnEnable while the object is active and the component enabled.</summary>
         internal void Wake()
@@ -291,7 +288,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>The direct child of that name, active or not; null when there is none.</summary>

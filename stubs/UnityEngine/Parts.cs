@@ -74,8 +74,6 @@ namespace UnityEngine
                 if (s.clip.sample != null) s.clip.sample(t);
             }
         }
-
-        internal override Component CloneFor(GameObject go) { throw new NotSupportedException("Animations are not cloned here"); }
     }
 
     public sealed class AudioClip : Object
