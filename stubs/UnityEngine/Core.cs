@@ -295,7 +295,7 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 p = position;
+            Vector3 p = worldPositionStays ? position : Vector3.zero;
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = newParent;
             if (newParent != null) newParent.children.Add(this);

@@ -155,23 +155,23 @@ namespace UnityEngine
             GameObject go = o as GameObject;
             if (go == null)
             {
-                Component c = (Component)o;
-                c.Sleep();
-                if (c.awoken) c.Send("OnDestroy", null);
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
+                End((Component)o);
+                ((Component)o).gameObject.components.Remove((Component)o);
                 return;
             }
             foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-            foreach (Component c in go.components)
-            {
-                c.Sleep();
-                if (c.awoken) c.Send("OnDestroy", null);
-                c.destroyed = true;
-            }
+            foreach (Component c in go.components) End(c);
             go.destroyed = true;
             go.transform.SetParent(null, false);
             objects.Remove(go);
+        }
+
+        /// <summary>OnDisable, then OnDestroy where the component ever woke.</summary>
+        static void End(Component c)
+        {
+            c.Sleep();
+            if (c.awoken) c.Send("OnDestroy", null);
+            c.destroyed = true;
         }
     }
 }
