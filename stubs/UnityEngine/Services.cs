@@ -39,7 +39,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ball-maze");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "ball-maze");
 
         /// <summary>Created on first use; tests point it at a fresh folder.</summary>
         public static string persistentDataPath
