@@ -39,7 +39,7 @@ public class BallScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointer
     void OnEnable()
     {
         if (canAnimateAgain)
-            rt.position = new Vector3(rt.position.x, 150f, -100f);
+            rt.localPosition = new Vector3(rt.localPosition.x, 150f, -100f);
     }
     public void OnDrag(PointerEventData eventData)
     {

@@ -74,12 +74,12 @@ public class GameMenu : MonoBehaviour
             else if (!mainMenu.activeSelf)
                 ShowMainMenu();
         }
-        // The star shop opens as soon as the interstitial finishes loading. Closing the shop
-        // requests a new ad, which can open it again.
+        // The interstitial shows as soon as it finishes loading, unless the star shop is open.
+        // Closing the shop requests a new ad.
         if (!starShopWindow.activeSelf)
             if (this.interstitial.IsLoaded())
             {
-                ShowStarShop();
+                ShowInter();
             }
 
     }
@@ -112,6 +112,7 @@ public class GameMenu : MonoBehaviour
     public void CloseStarShop()
     {
         starShopWindow.SetActive(false);
+        destroyAds();
         CreateInter();
     }
 
@@ -121,5 +122,10 @@ public class GameMenu : MonoBehaviour
     public void destroyAds()
     {
         this.interstitial.Destroy();
+    }
+
+    void OnDestroy()
+    {
+        destroyAds();
     }
 }

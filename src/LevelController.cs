@@ -225,8 +225,7 @@ public class LevelController : MonoBehaviour
             ball.joysticOn = true;
             GameSettings.Control = 2;
             joyToggle.sprite = tiltS;
-            // Here the icon scale is +0.7, while Awake uses -0.7 for mode 2.
-            joyToggle.rectTransform.localScale = new Vector3(0.7f, joyToggle.rectTransform.localScale.y, joyToggle.rectTransform.localScale.z);
+            joyToggle.rectTransform.localScale = new Vector3(-0.7f, joyToggle.rectTransform.localScale.y, joyToggle.rectTransform.localScale.z);
             JoyRectTrans.anchorMin = new Vector2(0.17f, 0.28f);
             JoyRectTrans.anchorMax = new Vector2(0.17f, 0.28f);
             JoyRectTrans.anchoredPosition = Vector3.zero;
@@ -334,8 +333,9 @@ public class LevelController : MonoBehaviour
             stars.transform.GetChild(i).gameObject.transform.GetChild(0).gameObject.SetActive(true);
         }
 
-        // Raising maxValue and setting the value to it also fires the slider listener, which saves
-        // that value to GameSettings.
+        // The listener is removed first, so raising the slider to its new maximum pulls the camera
+        // back without saving that value over the player's camera setting.
+        cameraSlider.onValueChanged.RemoveAllListeners();
         cameraSlider.maxValue += 1.0f;
         cameraSlider.value = cameraSlider.maxValue;
         HideUi();
@@ -457,6 +457,7 @@ public class LevelController : MonoBehaviour
                     GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime = bestScore;
                 }
             }
+            cameraSlider.onValueChanged.RemoveAllListeners();
             cameraSlider.maxValue += 1.0f;
             cameraSlider.value = cameraSlider.maxValue;
             HideUi();
@@ -476,7 +477,7 @@ public class LevelController : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the in-level controls. ShowUi turns the joystick back on even in tilt mode.
+    /// Hides the in-level controls. ShowUi turns the joystick back on only while the ball steers by it.
     /// </summary>
     void HideUi()
     {
@@ -490,7 +491,7 @@ public class LevelController : MonoBehaviour
     {
         
         cameraSlider.gameObject.SetActive(true);
-        JoyObject.SetActive(true);
+        JoyObject.SetActive(ball.joysticOn);
         joyToggle.gameObject.SetActive(true);
         pauseBtn.SetActive(true);
     }

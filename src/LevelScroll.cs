@@ -36,7 +36,7 @@ public class LevelScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointe
     {
         
         ChangeTargetPos();
-        rt.localPosition = new Vector3(5000, targetPos.z, rt.localPosition.z);
+        rt.localPosition = new Vector3(5000, targetPos.y, rt.localPosition.z);
         canAnimateAgain = true;
     }
 
@@ -44,7 +44,7 @@ public class LevelScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointe
     {
         if (canAnimateAgain)
         {
-            rt.localPosition = new Vector3(5000, targetPos.z, rt.localPosition.z);
+            rt.localPosition = new Vector3(5000, targetPos.y, rt.localPosition.z);
         }
     }
 

@@ -6,9 +6,9 @@ public class MainMenu : MonoBehaviour {
     public GameObject settingsWindow;
 
     /// <summary>
-    /// Unity does not call a method named OnEnabled, so this runs only if invoked explicitly.
+    /// Shows the main menu whenever this object is enabled.
     /// </summary>
-    void OnEnabled()
+    void OnEnable()
     {
         gameMenu.ShowMainMenu();
     }

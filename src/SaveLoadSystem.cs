@@ -26,8 +26,15 @@ public static class SaveLoadSystem
             BinaryFormatter bf = new BinaryFormatter();
             // Loading goes through the binder so only the listed types are deserialised.
             bf.Binder = new SaveDataBinder();
-            gamedata = (GameData) bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                gamedata = (GameData) bf.Deserialize(file);
+            }
+            finally
+            {
+                // Closed even when the data is refused, so a later save can replace the file.
+                file.Close();
+            }
         }
         else
         {

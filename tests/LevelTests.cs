@@ -59,7 +59,9 @@ public class LevelTests : GameTest
     public void Finish_RecordsTimeStarsUnlockAndSaves()
     {
         PlayTimed();
+        Do("slide CameraSlider 4.5");
         Finish();
+        Assert.Equal(4.5f, GameSettings.SliderValue);
         float time = Saved(0).bestTime;
         Assert.True(Find("StarFill0").GetComponent<AudioSource>().isPlaying);
         Do("wait 1.5");

@@ -116,8 +116,7 @@ public class MenuTests : GameTest
         Assert.False(Shown("StarShopWindow"));
         InterstitialAd.testFill = true;
         Do("click StarShop", "click CloseShop");
-        Assert.True(Shown("StarShopWindow"));
-        Do("click ShowAd");
+        Assert.False(Shown("StarShopWindow"));
         Assert.True(Field<InterstitialAd>(menu, "interstitial").Shown);
     }
 
