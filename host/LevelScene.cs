@@ -64,7 +64,7 @@ static class LevelScene
         stick.ballMaxDist = 60;
         stick.ballReturnSpeed = 10;
         Button hide = Btn("HideBall", ui.transform, null);
-        hide.gameObject.AddComponent<hIDEbALL>();
+        hide.gameObject.AddComponent<HideBall>();
         Button green = Btn("GreenBackground", ui.transform, null);
         green.gameObject.AddComponent<GreenBox>();
         Button blue = Btn("BlueBackground", ui.transform, null);
@@ -91,7 +91,7 @@ static class LevelScene
         Btn("WinMenu", success.transform, lc.GoToMainMenu);
         pauseButton.onClick.AddListener(lc.Pause);
         toggle.onClick.AddListener(lc.ChangeSteering);
-        hide.onClick.AddListener(hide.GetComponent<hIDEbALL>().Hideball);
+        hide.onClick.AddListener(hide.GetComponent<HideBall>().Hideball);
         green.onClick.AddListener(green.GetComponent<GreenBox>().ChangeToGreenBox);
         blue.onClick.AddListener(blue.GetComponent<BlueBox>().ChangeToGreenBox);
 
