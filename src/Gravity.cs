@@ -52,7 +52,7 @@ public class Gravity : MonoBehaviour
         else
         {
             // Inside FixedUpdate, Time.deltaTime returns the fixed timestep.
-            repeat -= 1 * Time.deltaTime;
+            repeat -= Time.deltaTime;
         }
         rb.AddForce(strengthOfAttraction * direction, ForceMode.Force);
     }

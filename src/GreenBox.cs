@@ -23,7 +23,7 @@ public class GreenBox : MonoBehaviour
         {
             Camera.allCameras[0].clearFlags = CameraClearFlags.SolidColor;
             // Black is restored when switching back to the skybox.
-            Camera.allCameras[0].backgroundColor = Color.green; ;
+            Camera.allCameras[0].backgroundColor = Color.green;
 
         }
         else

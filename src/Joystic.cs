@@ -23,14 +23,14 @@ public class Joystic : MonoBehaviour , IDragHandler, IPointerDownHandler, IPoint
         ballStartPos = Vector2.zero;
         // The screen position of the joystick centre is the origin for drag offsets. Call
         // ResetStartPosition when the joystick moves.
-        pointerStartPos = (Vector2)cam.WorldToScreenPoint(gameObject.transform.position);
+        pointerStartPos = cam.WorldToScreenPoint(gameObject.transform.position);
 
     }
 
     public void ResetStartPosition()
     {
        
-        pointerStartPos = (Vector2)cam.WorldToScreenPoint(gameObject.transform.position);
+        pointerStartPos = cam.WorldToScreenPoint(gameObject.transform.position);
     }
 
     void FixedUpdate()

@@ -133,7 +133,7 @@ public class LevelInfoUi : MonoBehaviour {
                 // The step is bestTime per second, so the count-up takes about one second whatever
                 // the time is, e.g. 90 s shown over roughly one second.
                 float speed = levelSD.bestTime * Time.deltaTime;
-                valueShow = Mathf.MoveTowards(valueShow, (float)levelSD.bestTime, speed);
+                valueShow = Mathf.MoveTowards(valueShow, levelSD.bestTime, speed);
                 bestTime.text = StringConverter.TimeToMinutesAndSeconds(valueShow);
             }
             else

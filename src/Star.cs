@@ -13,7 +13,7 @@ public class Star : MonoBehaviour
     {
         // The Animation is on the parent, so stars sharing a parent play the same "Star" clip.
         anim = gameObject.transform.parent.GetComponent<Animation>();
-        rt = gameObject.GetComponent<RectTransform>(); ;
+        rt = gameObject.GetComponent<RectTransform>();
 
 
     }
