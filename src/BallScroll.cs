@@ -48,8 +48,8 @@ public class BallScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointer
         Vector2 last = rt.anchoredPosition;
 
         // Drag moves the content 1.4 times the pointer movement.
-        Vector2 moveVel = new Vector2(rt.anchoredPosition.x + (eventData.delta.x) * 1.4f, rt.anchoredPosition.y);
-        rt.anchoredPosition = moveVel;
+        Vector2 newPos = new Vector2(rt.anchoredPosition.x + (eventData.delta.x) * 1.4f, rt.anchoredPosition.y);
+        rt.anchoredPosition = newPos;
 
         velocity = rt.anchoredPosition.x - last.x;
 
@@ -102,8 +102,8 @@ public class BallScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointer
                 rt.localPosition = Vector3.Lerp(rt.localPosition, targetPos, (Time.deltaTime * speed));
             else
             {
-                Vector3 moveVel = new Vector3(rt.localPosition.x + velocity, rt.localPosition.y, rt.localPosition.z);
-                rt.localPosition = moveVel;
+                Vector3 newPos = new Vector3(rt.localPosition.x + velocity, rt.localPosition.y, rt.localPosition.z);
+                rt.localPosition = newPos;
                 if (CheckBallSelection() != GameController.gameController.currentBall.id)
                 {
                     if (GameController.gameController.balls[CheckBallSelection()].starsToUnlock <= GameController.gameController.NumberOfStars)
@@ -150,7 +150,6 @@ public class BallScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointer
 
     public float ChangeLevelNumberToPosition(int levelN)
     {
-        float retVal = (levelN * oneLevelDistance) + levelsContentAdjust;
-        return retVal;
+        return (levelN * oneLevelDistance) + levelsContentAdjust;
     }
 }

@@ -364,8 +364,7 @@ public class LevelController : MonoBehaviour
             // frames.
             speed = scoreTime * Time.deltaTime;
             valueShow = Mathf.MoveTowards(valueShow, scoreTime, speed);
-            string wiadomosc = StringConverter.TimeToMinutesAndSeconds(valueShow);
-            timeDisplayTxt.text = wiadomosc;
+            timeDisplayTxt.text = StringConverter.TimeToMinutesAndSeconds(valueShow);
             yield return null;
         }
     }

@@ -165,8 +165,7 @@ public class LevelScroll : MonoBehaviour, IDragHandler, IEndDragHandler, IPointe
 
     public float ChangeLevelNumberToPosition(int levelN)
     {
-        float levelPos = (levelN * oneLevelDistance) + levelsContentAdjust;
-        return levelPos;
+        return (levelN * oneLevelDistance) + levelsContentAdjust;
     }
 
 }

@@ -19,7 +19,6 @@ public class Rotate : MonoBehaviour {
     /// In FixedUpdate the speed is degrees per physics step, not per second.
     /// </summary>
     void FixedUpdate () {
-        Vector3 rQuaternion = new Vector3(xSpeed, ySpeed, zSpeed);
-        gameObject.transform.Rotate(rQuaternion);
+        gameObject.transform.Rotate(new Vector3(xSpeed, ySpeed, zSpeed));
     }
 }

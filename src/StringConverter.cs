@@ -7,10 +7,8 @@ public class StringConverter : MonoBehaviour
     {
         // For example, 125.7 gives 2 minutes and 5 seconds, shown as "2m 5s". Fractions are
         // truncated.
-        float second = time / 60;
-        float decimals = (time / 60 - (int)second) * 60;
-        string builder = string.Format("{0}m {1}s",(int)second, (int)decimals);
-
-        return builder;
+        float minutes = time / 60;
+        float seconds = (time / 60 - (int)minutes) * 60;
+        return string.Format("{0}m {1}s",(int)minutes, (int)seconds);
     }
 }
