@@ -14,7 +14,7 @@ public class BlueBox : MonoBehaviour
 
     }
    /// <summary>
-   /// Same toggle as GreenBox but with a blue background. The method name is kept as it is.
+   /// Same toggle as GreenBox but with a blue background, under the same method name.
    /// </summary>
    public void ChangeToGreenBox()
     {

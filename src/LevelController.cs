@@ -271,18 +271,18 @@ public class LevelController : MonoBehaviour
         musicChanger.fadeOut = true;
         if (onFinish != null)
             onFinish();
-        float bestScore = Time.timeSinceLevelLoad;
+        float score = Time.timeSinceLevelLoad;
         // A stored 0 means "no time yet". A first clear saves the time without showing the "new
         // best" images.
         if (GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime == 0)
         {
-            GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime = bestScore;
+            GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime = score;
         }
         else
         {
-            if (bestScore < GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime)
+            if (score < GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime)
             {
-                GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime = bestScore;
+                GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestTime = score;
                 backFlashImgTwo.SetActive(true);
                 newImg.SetActive(true);
                 bestImg.SetActive(true);
@@ -292,15 +292,15 @@ public class LevelController : MonoBehaviour
         // Stars from the goal time g: up to g gives 3, up to 2g gives 2, up to 3g gives 1, and
         // beyond that 0. With g = 30: 45 s gives 2 and 95 s gives 0.
         int starCount = 0;
-        if (bestScore <= GameController.gameController.currentLevel.goalTime)
+        if (score <= GameController.gameController.currentLevel.goalTime)
         {
             starCount = 3;
         }
-        else if (bestScore > GameController.gameController.currentLevel.goalTime && bestScore <= GameController.gameController.currentLevel.goalTime * 2)
+        else if (score > GameController.gameController.currentLevel.goalTime && score <= GameController.gameController.currentLevel.goalTime * 2)
         {
             starCount = 2;
         }
-        else if (bestScore > GameController.gameController.currentLevel.goalTime * 2 && bestScore <= GameController.gameController.currentLevel.goalTime * 3)
+        else if (score > GameController.gameController.currentLevel.goalTime * 2 && score <= GameController.gameController.currentLevel.goalTime * 3)
         {
             starCount = 1;
         }
@@ -343,7 +343,7 @@ public class LevelController : MonoBehaviour
         finishBox.SetActive(true);
         // Stops any earlier score count-up before starting a new one.
         StopAllCoroutines();
-        StartCoroutine(displayScore(bestScore));
+        StartCoroutine(displayScore(score));
         ball.blocked = true;
         // Saves only after the best time and stars have been written above.
         GameController.gameController.SaveGame();
@@ -443,17 +443,17 @@ public class LevelController : MonoBehaviour
             {
                 GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].keyModeStar = 1;
             }
-            float bestScore = Time.timeSinceLevelLoad;
+            float score = Time.timeSinceLevelLoad;
             // As in timed mode, a stored 0 means "no time yet".
             if (GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime == 0)
             {
-                GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime = bestScore;
+                GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime = score;
             }
             else
             {
-                if (bestScore < GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime)
+                if (score < GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime)
                 {
-                    GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime = bestScore;
+                    GameController.gameController.gamedata.levelSvs[SelectionMenu.SelectedLevel].bestKeyModeTime = score;
                 }
             }
             cameraSlider.onValueChanged.RemoveAllListeners();

@@ -9,7 +9,7 @@ public class UiBall : MonoBehaviour {
 
     public int id;
     public Image glowImg;
-    bool thisPlanetSelected;
+    bool thisBallSelected;
     public Color transparent, white;
     RectTransform rt;
 
@@ -38,7 +38,7 @@ public class UiBall : MonoBehaviour {
         LockCheck();
         CheckIfSelected();
 
-        if (!thisPlanetSelected)
+        if (!thisBallSelected)
 
         {
             LockCheck();
@@ -50,7 +50,7 @@ public class UiBall : MonoBehaviour {
     void Update ()
     {
 
-        if (thisPlanetSelected)
+        if (thisBallSelected)
         {
             if (glowImg.color.a < 1)
             {
@@ -66,7 +66,7 @@ public class UiBall : MonoBehaviour {
             
 
         }
-         else if (!thisPlanetSelected)
+         else if (!thisBallSelected)
         {
             if (glowImg.color.a > 0f)
             {
@@ -103,11 +103,11 @@ public class UiBall : MonoBehaviour {
     {
         if (GameController.gameController.currentBall.id == id)
         {
-            thisPlanetSelected = true;
+            thisBallSelected = true;
         }
         else
         {
-            thisPlanetSelected = false;
+            thisBallSelected = false;
         }
     }
 
